@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class JumpBrickContrller : MonoBehaviour
+{
+    private PlayerContrller player;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerContrller>();
+    }
+
+    // Update is called once per frame
+    void FixedUpdate()
+    {
+        if (GameStatusManager.Instance.gamestate == GameStatusManager.GameState.GAME &&
+            Vector3.Distance(player.transform.position, transform.position) <= 0.8f && !player.ReturnJumpStatus())
+        {
+            player.SetJump(transform.position);
+        }
+    }
+}
