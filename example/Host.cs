@@ -32,6 +32,7 @@ public static class Host
                 break;
             case "click" when words.Length == 2:
                 Click(words[1]);
+                PlayerLoop.Step();
                 break;
             case "send" when words.Length >= 3:
                 GameObject target = GameObject.Find(words[1]);
@@ -43,6 +44,7 @@ public static class Host
                 object arg = words.Length < 4 ? null
                     : int.TryParse(words[3], out int number) ? number : (object)string.Join(" ", words.Skip(3));
                 target.SendMessage(words[2], arg);
+                PlayerLoop.Step();
                 break;
             default:
                 Console.WriteLine(Usage);
@@ -107,6 +109,12 @@ public static class Host
             GameStatusManager.Instance.gamestate, player.score, playerObject.transform.position.x, player.hp,
             PlayerPrefs.GetInt("DIAMONDNUMBER"), PlayerPrefs.GetInt("SPEEDUPNUMBER"),
             playerObject.GetComponent<MeshRenderer>().material?.name, player.ReturnShieldNumber(), player.ReturnFrozenNumber(),
-            music ? "playing" : "silent", string.Join(" ", Scene.panels.Where(Shown).Select(p => p.name)));
+            music ? "playing" : "silent", string.Join(" ", Scene.panels.Where(Shown).Select(Describe)));
+    }
+
+    static string Describe(GameObject panel)
+    {
+        Text text = panel.GetComponent<Text>();
+        return text == null ? panel.name : panel.name + "=" + text.text;
     }
 }

@@ -25,6 +25,7 @@ public static class Scene
         Sound(player, "diamond", 0.3f);
         PlayerContrller playerContrller = player.AddComponent<PlayerContrller>();
         playerContrller.skinList = Enumerable.Range(0, 9).Select(i => new Material { name = "skin" + i }).ToArray();
+        player.GetComponent<MeshRenderer>().material = playerContrller.skinList[0];
         playerContrller.flickerSkinList = Enumerable.Range(0, 9).Select(i => new Material { name = "flicker" + i }).ToArray();
         playerContrller.ShieldObject = Make("Shield", null, Vector3.zero, false);
         playerContrller.ShieldObject.AddComponent<ShieldSkillContrller>();
@@ -116,7 +117,7 @@ public static class Scene
             // 0 free; odd ones for diamonds, even ones for speed-ups; 3 to 8 with a skill
             item.skinConditionType = id == 0 ? SkinItem.SkinConditionType.NO
                 : id % 2 == 1 ? SkinItem.SkinConditionType.DIAMOND : SkinItem.SkinConditionType.SPEEDUP;
-            item.condition = id * 5;
+            item.condition = id;
             item.conditionImage = new Sprite { name = item.skinConditionType.ToString() };
             item.hasSkill = id >= 3;
             item.skill = new Sprite { name = item.hasSkill ? "skill" + id : "noskill" };
@@ -129,7 +130,8 @@ public static class Scene
 
         panels = new List<GameObject> { ui.MenuUI, ui.GameUI, ui.GameOverUI, shop, promptObject, menuUIManager.UnlessDiamondPanel,
             menuUIManager.UnlessSpeedUpNumberPanel, sdk.ADButton, playerContrller.ShieldObject, playerContrller.FrozenSpecialeffects,
-            playerContrller.hitParticleSystem };
+            playerContrller.hitParticleSystem, skinUIManager.UnlockNumberText.gameObject, prompt.conditionNumber.gameObject,
+            speedUpPanel.SpeedUpNumberText.gameObject };
     }
 
     /// <summary>

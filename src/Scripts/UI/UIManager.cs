@@ -154,7 +154,7 @@ public class UIManager : MonoBehaviour
     /// <param name="i"></param>
     public void ContrlBGM(int i)
     {
-        if(isOpenBGM!=1) // 如果没有打开声音，则直接返回
+        if(isOpenBGM!=1 || lastPlaySound<0) // 如果没有打开声音或没有上一个声音，则直接返回
         {
             return;
         }
