@@ -175,6 +175,7 @@ public static class Scene
         rotate.AddComponent<RotateStack>();
         Obstacle("RotateStack", Make("Axis", rotate.transform, Vector3.zero).transform, Vector3.zero, new Vector3(3, 0.3f, 0.3f));
         GameObject moving = Obstacle("Stack", piece.transform, new Vector3(4, 0, 22), new Vector3(1, 1, 0.3f));
+        moving.name = "MoveStack";
         MoveStackContrller move = moving.AddComponent<MoveStackContrller>();
         move.stackType = MoveStackContrller.StackType.LeftAndRight;
         move.moveDiretion = 1;

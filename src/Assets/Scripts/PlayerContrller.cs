@@ -688,7 +688,7 @@ public class PlayerContrller : MonoBehaviour
                 {
                     shieldNumber -= 2;
                 }
-                if (shieldNumber > 0 && shieldNumber <= 2)
+                else if (shieldNumber > 0 && shieldNumber <= 2)
                 {
                     shieldNumber = 0;
                 }
@@ -699,7 +699,7 @@ public class PlayerContrller : MonoBehaviour
                 {
                     frozenNumber -= 2;
                 }
-                if (frozenNumber > 0 && frozenNumber <= 2)
+                else if (frozenNumber > 0 && frozenNumber <= 2)
                 {
                     frozenNumber = 0;
                 }
@@ -710,7 +710,7 @@ public class PlayerContrller : MonoBehaviour
                 {
                     shieldNumber -= 3;
                 }
-                if (shieldNumber > 0 && shieldNumber <= 3)
+                else if (shieldNumber > 0 && shieldNumber <= 3)
                 {
                     shieldNumber = 0;
                 }
@@ -721,7 +721,7 @@ public class PlayerContrller : MonoBehaviour
                 {
                     frozenNumber -= 3;
                 }
-                if (frozenNumber > 0 && frozenNumber <= 3)
+                else if (frozenNumber > 0 && frozenNumber <= 3)
                 {
                     frozenNumber = 0;
                 }
