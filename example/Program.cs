@@ -15,7 +15,14 @@ public static class Program
         {
             if (line.Trim().Length > 0)
             {
-                Host.Do(line);
+                try
+                {
+                    Host.Do(line);
+                }
+                catch (FormatException)
+                {
+                    Console.WriteLine(Host.Usage);
+                }
                 Console.WriteLine(Host.Status());
             }
         }

@@ -34,9 +34,7 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
 
         public static float Distance(Vector3 a, Vector3 b)
         {
@@ -101,11 +99,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            random = new System.Random(seed);
-        }
 
         // max is left out, as in Unity
         public static int Range(int min, int max) => random.Next(min, max);
