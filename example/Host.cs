@@ -4,9 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// What the player does to the scene (time, the mouse, the buttons) and what the player sees of it.
-/// </summary>
+// What the player does to the scene (time, the mouse, the buttons) and what the player sees of it
 public static class Host
 {
     public const string Usage = "commands: run S | drag DX | click NAME | send NAME METHOD [ARG]";

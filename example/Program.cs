@@ -1,8 +1,6 @@
 using System;
 
-/// <summary>
-/// Plays the game from typed commands, one a line, and prints what the player sees after each.
-/// </summary>
+// Plays the game from typed commands, one a line, and prints what the player sees after each
 public static class Program
 {
     public static void Main()
@@ -15,14 +13,7 @@ public static class Program
         {
             if (line.Trim().Length > 0)
             {
-                try
-                {
-                    Host.Do(line);
-                }
-                catch (FormatException)
-                {
-                    Console.WriteLine(Host.Usage);
-                }
+                Host.Do(line);
                 Console.WriteLine(Host.Status());
             }
         }

@@ -4,9 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// The scene that Unity would load, built in code: every script of the game, each public field wired as its name says.
-/// </summary>
+// The scene that Unity would load, built in code: every script of the game, each public field wired as its name says
 public static class Scene
 {
     public static List<GameObject> panels;//what the status line shows when it is shown
@@ -27,10 +25,10 @@ public static class Scene
         playerContrller.skinList = Enumerable.Range(0, 9).Select(i => new Material { name = "skin" + i }).ToArray();
         player.GetComponent<MeshRenderer>().material = playerContrller.skinList[0];
         playerContrller.flickerSkinList = Enumerable.Range(0, 9).Select(i => new Material { name = "flicker" + i }).ToArray();
-        playerContrller.ShieldObject = Make("Shield", null, Vector3.zero, false);
+        playerContrller.ShieldObject = Make("Shield", null, default, false);
         playerContrller.ShieldObject.AddComponent<ShieldSkillContrller>();
-        playerContrller.FrozenSpecialeffects = Make("FrozenEffect", null, Vector3.zero, false);
-        playerContrller.hitParticleSystem = Make("HitParticle", null, Vector3.zero, false);
+        playerContrller.FrozenSpecialeffects = Make("FrozenEffect", null, default, false);
+        playerContrller.hitParticleSystem = Make("HitParticle", null, default, false);
         Sound(playerContrller.hitParticleSystem, "explosion", 1f);
         playerContrller.hitParticleSystem.AddComponent<ExplosionFireballWhiteContrller>();
 
@@ -38,73 +36,74 @@ public static class Scene
         camera.tag = "MainCamera";
         camera.AddComponent<CameraContrller>();
 
-        GameStatusManager gameStatusManager = Make("GameStatusManager", null, Vector3.zero).AddComponent<GameStatusManager>();
+        GameStatusManager gameStatusManager = Make("GameStatusManager", null).AddComponent<GameStatusManager>();
         gameStatusManager.mapList = new[] { Map() };
-        gameStatusManager.speedParticle = Make("SpeedParticle", camera.transform, Vector3.zero, false).AddComponent<ParticleSystem>();
-        Make("DataManager", null, Vector3.zero).AddComponent<DataManager>();
+        gameStatusManager.speedParticle = Make("SpeedParticle", camera.transform, default, false).AddComponent<ParticleSystem>();
+        Make("DataManager", null).AddComponent<DataManager>();
 
         // UI
-        Transform canvas = Make("Canvas", null, Vector3.zero).transform;
-        GameObject uiObject = Make("UIManager", null, Vector3.zero);
+        Transform canvas = Make("Canvas", null).transform;
+        GameObject uiObject = Make("UIManager", null);
         Sound(uiObject, null, 0);
         Sound(uiObject, null, 0);
         UIManager ui = uiObject.AddComponent<UIManager>();
-        ui.MenuUI = Make("MenuUI", canvas, Vector3.zero);
-        ui.GameUI = Make("GameUI", canvas, Vector3.zero);
-        ui.GameOverUI = Make("GameOverUI", canvas, Vector3.zero);
-        ui.BackGroundImage = Make("BackGround", canvas, Vector3.zero).AddComponent<Image>();
-        ui.GameOverUIBG = Make("GameOverBG", ui.GameOverUI.transform, Vector3.zero).AddComponent<Image>();
+        ui.MenuUI = Make("MenuUI", canvas);
+        ui.GameUI = Make("GameUI", canvas);
+        ui.GameOverUI = Make("GameOverUI", canvas);
+        ui.BackGroundImage = Make("BackGround", canvas).AddComponent<Image>();
+        ui.GameOverUIBG = Make("GameOverBG", ui.GameOverUI.transform).AddComponent<Image>();
         ui.BGList = gameStatusManager.mapList.Select(m => new Sprite { name = "bg" + m.name }).ToArray();
 
         Transform menu = ui.MenuUI.transform;
         Button("StartButton", menu, gameStatusManager.StartGame, ui.SetBG, ui.SetGameUI);
         Button("MusicOffButton", menu, () => ui.SetIsOpenBGM(0));
         Button("MusicOnButton", menu, () => ui.SetIsOpenBGM(1));
-        SDK_Manager sdk = Make("SDK_Manager", null, Vector3.zero).AddComponent<SDK_Manager>();
+        SDK_Manager sdk = Make("SDK_Manager", null).AddComponent<SDK_Manager>();
         sdk.ADButton = Button("ADButton", menu, sdk.ShowVideoStatic);
-        Make("TimeManager", null, Vector3.zero).AddComponent<TimeManager>();
+        Make("TimeManager", null).AddComponent<TimeManager>();
 
         Transform game = ui.GameUI.transform;
-        playerContrller.theSlider = Make("HpSlider", game, Vector3.zero).AddComponent<Slider>();
+        playerContrller.theSlider = Make("HpSlider", game).AddComponent<Slider>();
         Button("ShieldButton", game, playerContrller.UseShieldSkill);
         Button("FrozenButton", game, playerContrller.UseFrozenSkill);
         Button("HomeButton", ui.GameOverUI.transform, ui.SetMenuUI);
 
         // the two panels
-        MenuUIManager menuUIManager = Make("MenuUIManager", null, Vector3.zero).AddComponent<MenuUIManager>();
-        menuUIManager.UnlessDiamondPanel = Make("UnlessDiamondPanel", menu, Vector3.zero, false);
+        MenuUIManager menuUIManager = Make("MenuUIManager", null).AddComponent<MenuUIManager>();
+        menuUIManager.UnlessDiamondPanel = Make("UnlessDiamondPanel", menu, default, false);
         UnlessPanelManager diamondPanel = menuUIManager.UnlessDiamondPanel.AddComponent<UnlessPanelManager>();
         Button("DiamondPanelCloseButton", diamondPanel.transform, diamondPanel.OnCloseButtonClick);
         Button("DiamondPanelStartButton", diamondPanel.transform, diamondPanel.OnStartButtonClick);
-        menuUIManager.UnlessSpeedUpNumberPanel = Make("UnlessSpeedUpPanel", menu, Vector3.zero, false);
+        menuUIManager.UnlessSpeedUpNumberPanel = Make("UnlessSpeedUpPanel", menu, default, false);
         SpeedUpExChangeDiamondBG speedUpPanel = menuUIManager.UnlessSpeedUpNumberPanel.AddComponent<SpeedUpExChangeDiamondBG>();
-        speedUpPanel.SpeedUpNumberText = Make("SpeedUpNumberText", speedUpPanel.transform, Vector3.zero).AddComponent<Text>();
+        speedUpPanel.SpeedUpNumberText = Make("SpeedUpNumberText", speedUpPanel.transform).AddComponent<Text>();
         Button("SpeedUpPanelCloseButton", speedUpPanel.transform, speedUpPanel.OnCloseButtonClick);
         Button("SpeedUpPanelStartButton", speedUpPanel.transform, speedUpPanel.OnStartButtonClick);
 
         // the skin shop
-        GameObject shop = Make("SkinShop", menu, Vector3.zero, false);
+        GameObject shop = Make("SkinShop", menu, default, false);
         Button("ShopButton", menu, () => ui.EnableUI(shop));
         Sound(shop, "voice", 2f);
         SkinUIManager skinUIManager = shop.AddComponent<SkinUIManager>();
-        skinUIManager.SkinBG = Make("SkinBG", shop.transform, Vector3.zero).AddComponent<CanvasGroup>();
-        skinUIManager.UnlockNumberText = Make("UnlockNumberText", shop.transform, Vector3.zero).AddComponent<Text>();
-        ui.InShopBG = Make("InShopBG", shop.transform, Vector3.zero).AddComponent<Image>();
+        skinUIManager.SkinBG = Make("SkinBG", shop.transform).AddComponent<CanvasGroup>();
+        skinUIManager.UnlockNumberText = Make("UnlockNumberText", shop.transform).AddComponent<Text>();
+        ui.InShopBG = Make("InShopBG", shop.transform).AddComponent<Image>();
         Button("ShopCloseButton", shop.transform, skinUIManager.OnCloseButtonClick);
-        GameObject promptObject = Make("UnlockSkinPrompt", shop.transform, Vector3.zero);
+        Transform promptPanel = Make("UnlockSkinPrompt", shop.transform).transform;
+        GameObject promptObject = promptPanel.gameObject;
         skinUIManager.UnlockSkinPrompt = promptObject.AddComponent<CanvasGroup>();
         UnlockSkinPrompt prompt = promptObject.AddComponent<UnlockSkinPrompt>();
         prompt.useImage = new Sprite { name = "use" };
         prompt.unlockImage = new Sprite { name = "unlock" };
-        GameObject useOrUnlock = Button("UseOrUnlockButton", promptObject.transform, prompt.OnUseOrUnlockButtonClick);
+        GameObject useOrUnlock = Button("UseOrUnlockButton", promptPanel, prompt.OnUseOrUnlockButtonClick);
         prompt.UnlockOrUseButton = useOrUnlock.AddComponent<Image>();
-        Button("PromptCloseButton", promptObject.transform, prompt.OnCloseButtonClick);
-        prompt.skinImage = Make("SkinImage", promptObject.transform, Vector3.zero).AddComponent<Image>();
-        prompt.skillImage = Make("SkillImage", promptObject.transform, Vector3.zero).AddComponent<Image>();
-        prompt.NoCoditionImage = Make("NoConditionImage", promptObject.transform, Vector3.zero);
-        prompt.UnlockConditionPanel = Make("UnlockConditionPanel", promptObject.transform, Vector3.zero);
-        prompt.conditionImage = Make("ConditionImage", prompt.UnlockConditionPanel.transform, Vector3.zero).AddComponent<Image>();
-        prompt.conditionNumber = Make("ConditionNumber", prompt.UnlockConditionPanel.transform, Vector3.zero).AddComponent<Text>();
+        Button("PromptCloseButton", promptPanel, prompt.OnCloseButtonClick);
+        prompt.skinImage = Make("SkinImage", promptPanel).AddComponent<Image>();
+        prompt.skillImage = Make("SkillImage", promptPanel).AddComponent<Image>();
+        prompt.NoCoditionImage = Make("NoConditionImage", promptPanel);
+        prompt.UnlockConditionPanel = Make("UnlockConditionPanel", promptPanel);
+        prompt.conditionImage = Make("ConditionImage", prompt.UnlockConditionPanel.transform).AddComponent<Image>();
+        prompt.conditionNumber = Make("ConditionNumber", prompt.UnlockConditionPanel.transform).AddComponent<Text>();
         for (int id = 0; id < 9; id++)
         {
             GameObject itemObject = Button("Skin" + id, skinUIManager.SkinBG.transform);
@@ -123,7 +122,7 @@ public static class Scene
             item.skill = new Sprite { name = item.hasSkill ? "skill" + id : "noskill" };
         }
 
-        GameObject propmt = Make("PropmtSlider", canvas, Vector3.zero);
+        GameObject propmt = Make("PropmtSlider", canvas);
         propmt.AddComponent<Slider>();
         Sound(propmt, "prompt", 1.5f);
         propmt.AddComponent<PropmtSlider>();
@@ -134,12 +133,10 @@ public static class Scene
             speedUpPanel.SpeedUpNumberText.gameObject };
     }
 
-    /// <summary>
-    /// The map prefab: a first piece with diamonds and bricks, then one with obstacles, each 26 long.
-    /// </summary>
+    // the map prefab: a first piece with a diamond and bricks, then one with obstacles, each 26 long
     static GameObject Map()
     {
-        GameObject map = Make("Map", null, Vector3.zero);
+        GameObject map = Make("Map", null);
         GameMapContrller contrller = map.AddComponent<GameMapContrller>();
         contrller.mapPieceList = new[] { BrickPiece(null, 0), ObstaclePiece(null, 0) };
         foreach (GameObject piece in contrller.mapPieceList)
@@ -154,27 +151,27 @@ public static class Scene
 
     static GameObject BrickPiece(Transform map, float z)
     {
-        GameObject piece = Piece("BrickPiece", map, z);
-        Make("Diamond", piece.transform, new Vector3(0, -0.27f, 6)).AddComponent<DiamondContrller>();
-        Make("SpeedUpBrick", piece.transform, new Vector3(0, -0.5f, 10)).AddComponent<SpeedUpBrickContrller>();
-        GameObject checkPoint = Make("CheckPoint", piece.transform, new Vector3(0, -0.6f, 14));
+        Transform piece = Piece("BrickPiece", map, z);
+        Make("Diamond", piece, new Vector3(0, -0.27f, 6)).AddComponent<DiamondContrller>();
+        Make("SpeedUpBrick", piece, new Vector3(0, -0.5f, 10)).AddComponent<SpeedUpBrickContrller>();
+        GameObject checkPoint = Make("CheckPoint", piece, new Vector3(0, -0.6f, 14));
         checkPoint.tag = "CheckPoint";
         checkPoint.AddComponent<FloorContrller>();
-        Make("JumpBrick", piece.transform, new Vector3(0, -0.5f, 20)).AddComponent<JumpBrickContrller>();
-        Obstacle("PierStack", piece.transform, new Vector3(0, 0, 21.5f), new Vector3(3, 1, 0.3f));
-        return piece;
+        Make("JumpBrick", piece, new Vector3(0, -0.5f, 20)).AddComponent<JumpBrickContrller>();
+        Obstacle("PierStack", piece, new Vector3(0, 0, 21.5f), new Vector3(3, 1, 0.3f));
+        return piece.gameObject;
     }
 
     static GameObject ObstaclePiece(Transform map, float z)
     {
-        GameObject piece = Piece("ObstaclePiece", map, z);
-        GameObject empty = Obstacle("EmptyStack", piece.transform, new Vector3(-1, -0.5f, 2), new Vector3(1, 0.2f, 1));
+        Transform piece = Piece("ObstaclePiece", map, z);
+        GameObject empty = Obstacle("EmptyStack", piece, new Vector3(-1, -0.5f, 2), new Vector3(1, 0.2f, 1));
         empty.AddComponent<EmptyStackContrller>();
-        Obstacle("Stack", piece.transform, new Vector3(0, 0, 6), new Vector3(3, 1, 0.3f));
-        GameObject rotate = Make("RotateStack", piece.transform, new Vector3(0, -0.27f, 18));
+        Obstacle("Stack", piece, new Vector3(0, 0, 6), new Vector3(3, 1, 0.3f));
+        GameObject rotate = Make("RotateStack", piece, new Vector3(0, -0.27f, 18));
         rotate.AddComponent<RotateStack>();
-        Obstacle("RotateStack", Make("Axis", rotate.transform, Vector3.zero).transform, Vector3.zero, new Vector3(3, 0.3f, 0.3f));
-        GameObject moving = Obstacle("Stack", piece.transform, new Vector3(4, 0, 22), new Vector3(1, 1, 0.3f));
+        Obstacle("RotateStack", Make("Axis", rotate.transform).transform, Vector3.zero, new Vector3(3, 0.3f, 0.3f));
+        GameObject moving = Obstacle("Stack", piece, new Vector3(4, 0, 22), new Vector3(1, 1, 0.3f));
         moving.name = "MoveStack";
         MoveStackContrller move = moving.AddComponent<MoveStackContrller>();
         move.stackType = MoveStackContrller.StackType.LeftAndRight;
@@ -182,13 +179,13 @@ public static class Scene
         move.thePositionItWillMoveTo = 1;
         move.howFarAwayFromPlayerThisShow = 12;
         move.isRotate = true;
-        return piece;
+        return piece.gameObject;
     }
 
-    static GameObject Piece(string name, Transform map, float z)
+    static Transform Piece(string name, Transform map, float z)
     {
-        GameObject piece = Make(name, map, new Vector3(0, 0, z));
-        GameObject floor = Make("Floor", piece.transform, new Vector3(0, -0.6f, 13));
+        Transform piece = Make(name, map, new Vector3(0, 0, z)).transform;
+        GameObject floor = Make("Floor", piece, new Vector3(0, -0.6f, 13));
         floor.transform.localScale = new Vector3(3, 0.2f, 26);
         floor.AddComponent<FloorContrller>();
         return piece;
@@ -204,7 +201,7 @@ public static class Scene
         return obstacle;
     }
 
-    static GameObject Make(string name, Transform parent, Vector3 localPosition, bool active = true)
+    static GameObject Make(string name, Transform parent, Vector3 localPosition = default, bool active = true)
     {
         GameObject obj = new GameObject(name);
         obj.transform.SetParent(parent);
@@ -215,7 +212,7 @@ public static class Scene
 
     static GameObject Button(string name, Transform parent, params Action[] onClick)
     {
-        GameObject obj = Make(name, parent, Vector3.zero);
+        GameObject obj = Make(name, parent);
         Button button = obj.AddComponent<Button>();
         foreach (Action call in onClick)
         {

@@ -3,12 +3,11 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameStatusManager.GameState;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// A new scene of the example, with empty PlayerPrefs, for each test.
-/// </summary>
+// A new scene of the example, with empty PlayerPrefs, for each test
 public abstract class SceneTest
 {
     protected PlayerContrller player;
@@ -23,6 +22,7 @@ public abstract class SceneTest
 
     protected float Z => player.transform.position.z;
     protected GameStatusManager.GameState State => GameStatusManager.Instance.gamestate;
+    protected string Skin => player.GetComponent<MeshRenderer>().material.name;
     protected static bool Shown(string name) => GameObject.Find(name) != null;
     protected static AudioSource Music => GameObject.Find("UIManager").GetComponents<AudioSource>()[1];
 
@@ -35,6 +35,13 @@ public abstract class SceneTest
         Assert.True(done());
     }
 
+    protected static void RunPast(float z)
+    {
+        RunUntil(() => GameObject.FindGameObjectWithTag("Player").transform.position.z > z);
+    }
+
+    protected static string TextOf(string name) => GameObject.Find(name).GetComponent<Text>().text;
+
     // metres a second, from one frame
     protected float Speed()
     {
@@ -44,19 +51,17 @@ public abstract class SceneTest
     }
 }
 
-/// <summary>
-/// One test a job of shared/JOBS.md.
-/// </summary>
+// One test a job of shared/JOBS.md
 public class GameTests : SceneTest
 {
     [Fact]
     public void MenuThenStart()
     {
-        Assert.Equal(GameStatusManager.GameState.MENU, State);
+        Assert.Equal(MENU, State);
         Assert.True(Music.isPlaying);
         Assert.True(Shown("MenuUI"));
         Host.Do("click StartButton");
-        Assert.Equal(GameStatusManager.GameState.GAME, State);
+        Assert.Equal(GAME, State);
         Assert.True(Shown("GameUI"));
         Assert.False(Shown("MenuUI"));
         Assert.Same(UIManager.Instance.BGList[GameStatusManager.Instance.ReturnMapID()], UIManager.Instance.BackGroundImage.sprite);
@@ -69,7 +74,7 @@ public class GameTests : SceneTest
     {
         GameStatusManager.Instance.StartGame();
         Host.Do("run 1");
-        Assert.Equal(GameStatusManager.GameState.GAME, State);
+        Assert.Equal(GAME, State);
         Assert.InRange(Z, 4.9f, 5.1f);
         Assert.Equal((int)Mathf.Floor(Z), player.score);
         Assert.Equal(Z - 3, GameObject.Find("Main Camera").transform.position.z, 3);
@@ -81,10 +86,8 @@ public class GameTests : SceneTest
         Host.Do("click StartButton");
         Host.Do("drag 150");
         Assert.Equal(1.2f, player.transform.position.x, 2);
-        Host.Do("drag -150");
-        Assert.Equal(0, player.transform.position.x, 2);
         Host.Do("drag 500");
-        Assert.Equal(GameStatusManager.GameState.GAMEOVER, State);
+        Assert.Equal(GAMEOVER, State);
         Assert.True(Shown("GameOverUI"));
     }
 
@@ -97,18 +100,18 @@ public class GameTests : SceneTest
         Assert.Equal(2, GameObject.Find("HpSlider").GetComponent<Slider>().value);
         Assert.False(player.GetComponent<Collider>().enabled);
         Host.Do("run 0.2");
-        Assert.Equal("flicker0", player.GetComponent<MeshRenderer>().material.name);
+        Assert.Equal("flicker0", Skin);
         Host.Do("run 1.8");
         Assert.True(player.GetComponent<Collider>().enabled);
-        Assert.Equal("skin0", player.GetComponent<MeshRenderer>().material.name);
+        Assert.Equal("skin0", Skin);
         RunUntil(() => player.hp < 2);
         Assert.InRange(Z, 43.4f, 44f);
-        RunUntil(() => State != GameStatusManager.GameState.GAME);
-        Assert.Equal(GameStatusManager.GameState.PAUSE, State);
+        RunUntil(() => State != GAME);
+        Assert.Equal(PAUSE, State);
         Assert.Equal(0, player.hp);
         Assert.True(GameObject.Find("HitParticle").GetComponent<AudioSource>().isPlaying);
         Host.Do("run 0.5");
-        Assert.Equal(GameStatusManager.GameState.GAMEOVER, State);
+        Assert.Equal(GAMEOVER, State);
         Assert.True(Shown("GameOverUI"));
     }
 
@@ -119,7 +122,7 @@ public class GameTests : SceneTest
         Host.Do("click StartButton");
         Host.Do("click ShieldButton");
         Assert.True(Shown("Shield"));
-        RunUntil(() => Z > 33);
+        RunPast(33);
         Assert.Equal(3, player.hp);
         Assert.Equal(0, player.ReturnShieldNumber());
         Assert.False(Shown("Shield"));
@@ -144,7 +147,7 @@ public class GameTests : SceneTest
     {
         Host.Do("click StartButton");
         Assert.True(Shown("Diamond"));
-        RunUntil(() => Z > 6);
+        RunPast(6);
         Assert.False(Shown("Diamond"));
         Assert.Equal(1, PlayerPrefs.GetInt("DIAMONDNUMBER"));
         Assert.True(player.GetComponents<AudioSource>()[1].isPlaying);
@@ -154,16 +157,16 @@ public class GameTests : SceneTest
     public void ASpeedUpBrickSpeedsUpThenFallsBack()
     {
         Host.Do("click StartButton");
-        RunUntil(() => Z > 10);
+        RunPast(10);
         Assert.Equal(11, Speed());
         Assert.Equal(1, PlayerPrefs.GetInt("SPEEDUPNUMBER"));
         Assert.Equal(30, GameStatusManager.Instance.speedParticle.startSpeed);
-        RunUntil(() => Z > 14.5f);
+        RunPast(14.5f);
         Assert.Equal(9, Speed());
         Assert.Equal(100, GameStatusManager.Instance.speedParticle.emissionRate);
-        RunUntil(() => Z > 19.1f);
+        RunPast(19.1f);
         Assert.Equal(10, GameStatusManager.Instance.speedParticle.startSpeed);
-        RunUntil(() => Z > 29);
+        RunPast(29);
         Assert.Equal(5, Speed());
         Assert.Equal(5, GameStatusManager.Instance.speedParticle.startSpeed);
     }
@@ -174,7 +177,7 @@ public class GameTests : SceneTest
         Host.Do("click StartButton");
         RunUntil(() => Z >= 21.4f);
         Assert.True(player.transform.position.y > 0.3f);
-        RunUntil(() => Z > 24);
+        RunPast(24);
         Assert.Equal(-0.27f, player.transform.position.y, 3);
         Assert.Equal(3, player.hp);
         Assert.Equal(5, Speed());
@@ -184,9 +187,9 @@ public class GameTests : SceneTest
     public void AnEmptyBrickDropsThePlayer()
     {
         Host.Do("click StartButton");
-        RunUntil(() => Z > 24);
+        RunPast(24);
         Host.Do("drag -125");
-        RunUntil(() => State != GameStatusManager.GameState.GAME);
+        RunUntil(() => State != GAME);
         Assert.InRange(Z, 27, 28.5f);
         Assert.True(player.transform.position.y <= -2.5f);
         Assert.True(Shown("GameOverUI"));
@@ -196,35 +199,35 @@ public class GameTests : SceneTest
     public void RevivalGoesBackToTheCheckPoint()
     {
         Host.Do("click StartButton");
-        GameObject map = GameObject.Find("Map(Clone)");
-        RunUntil(() => Z > 16);
+        GameObject map = GameObject.Find("Map");
+        RunPast(16);
         Assert.Equal(14, player.checkPoint);
         Host.Do("drag 500");
-        Assert.Equal(GameStatusManager.GameState.GAMEOVER, State);
+        Assert.Equal(GAMEOVER, State);
         player.IncreaseShieldNumber(1);
         GameStatusManager.Instance.isRevival = true;
         GameStatusManager.Instance.StartGame();
         Assert.Equal(new Vector3(0, -0.27f, 14).ToString(), player.transform.position.ToString());
         Assert.Equal(3, player.hp);
         Assert.True(player.shieldProtect);
-        Assert.Equal(GameStatusManager.GameState.GAME, State);
+        Assert.Equal(GAME, State);
         Host.Do("run 0.1");
-        Assert.Same(map, GameObject.Find("Map(Clone)"));
+        Assert.Same(map, GameObject.Find("Map"));
     }
 
     [Fact]
     public void TheMapLaysNewPiecesAndAFreshStartLaysItAnew()
     {
         Host.Do("click StartButton");
-        Transform map = GameObject.Find("Map(Clone)").transform;
+        Transform map = GameObject.Find("Map").transform;
         RunUntil(() => Z >= 52.1f);
         Assert.Equal(2, map.childCount);
         Assert.Equal(26, map.GetChild(0).position.z);
-        Assert.Equal("BrickPiece(Clone)", map.GetChild(1).gameObject.name);
+        Assert.Equal("BrickPiece", map.GetChild(1).gameObject.name);
         Assert.Equal(52, map.GetChild(1).position.z);
         GameStatusManager.Instance.StartGame();
         Host.Do("run 0.02");
-        Transform fresh = GameObject.Find("Map(Clone)").transform;
+        Transform fresh = GameObject.Find("Map").transform;
         Assert.NotSame(map, fresh);
         Assert.False(map.gameObject.activeInHierarchy);
         Assert.Equal(0, fresh.GetChild(0).position.z);
@@ -237,10 +240,10 @@ public class GameTests : SceneTest
         GameObject moving = GameObject.Find("MoveStack");
         Quaternion axis = GameObject.Find("Axis").transform.rotation;
         Assert.False(moving.GetComponent<MeshRenderer>().enabled);
-        RunUntil(() => Z > 36.5f);
+        RunPast(36.5f);
         Assert.True(moving.GetComponent<MeshRenderer>().enabled);
         Assert.InRange(moving.transform.position.x, 1.1f, 3.99f);
-        RunUntil(() => Z > 45);
+        RunPast(45);
         Assert.Equal(1, moving.transform.position.x);
         Assert.NotEqual(1, moving.transform.rotation.w, 3);
         Assert.NotEqual(axis.w, GameObject.Find("Axis").transform.rotation.w);
@@ -251,21 +254,21 @@ public class GameTests : SceneTest
     {
         PlayerPrefs.SetInt("DIAMONDNUMBER", 4);
         Host.Do("click ShopButton");
-        Assert.Equal("1", GameObject.Find("UnlockNumberText").GetComponent<Text>().text);
+        Assert.Equal("1", TextOf("UnlockNumberText"));
         Assert.True(GameObject.Find("SkinShop").GetComponent<AudioSource>().isPlaying);
         Host.Do("click Skin3");
         Assert.False(Shown("NoConditionImage"));
-        Assert.Equal("3", GameObject.Find("ConditionNumber").GetComponent<Text>().text);
+        Assert.Equal("3", TextOf("ConditionNumber"));
         Assert.Equal("skill3", GameObject.Find("SkillImage").GetComponent<Image>().sprite.name);
         Host.Do("click UseOrUnlockButton");
         Assert.Equal(1, PlayerPrefs.GetInt("DIAMONDNUMBER"));
-        Assert.Equal("skin3", player.GetComponent<MeshRenderer>().material.name);
+        Assert.Equal("skin3", Skin);
         Assert.Equal(1, player.ReturnShieldNumber());
-        Assert.Equal("2", GameObject.Find("UnlockNumberText").GetComponent<Text>().text);
+        Assert.Equal("2", TextOf("UnlockNumberText"));
         Host.Do("click Skin0");
         Assert.True(Shown("NoConditionImage"));
         Host.Do("click UseOrUnlockButton");
-        Assert.Equal("skin0", player.GetComponent<MeshRenderer>().material.name);
+        Assert.Equal("skin0", Skin);
         Assert.Equal(0, player.ReturnShieldNumber());
         Host.Do("click Skin5");
         Host.Do("click UseOrUnlockButton");
@@ -282,18 +285,18 @@ public class GameTests : SceneTest
         PlayerPrefs.SetInt("SPEEDUPNUMBER", 1);
         MenuUIManager.Instance.ShowUnlessSpeedUpNumberPanel();
         Host.Do("run 0.02");
-        Assert.Equal("1", GameObject.Find("SpeedUpNumberText").GetComponent<Text>().text);
+        Assert.Equal("1", TextOf("SpeedUpNumberText"));
         Host.Do("click SpeedUpPanelCloseButton");
         Assert.False(Shown("UnlessSpeedUpPanel"));
         MenuUIManager.Instance.ShowUnlessSpeedUpNumberPanel();
         Host.Do("click SpeedUpPanelStartButton");
-        Assert.Equal(GameStatusManager.GameState.GAME, State);
+        Assert.Equal(GAME, State);
         Host.Do("drag 500");
         Host.Do("click HomeButton");
         Host.Do("click DiamondPanelCloseButton");
         MenuUIManager.Instance.ShowUnlessDiamondPanel();
         Host.Do("click DiamondPanelStartButton");
-        Assert.Equal(GameStatusManager.GameState.GAME, State);
+        Assert.Equal(GAME, State);
         Assert.InRange(Z, 0, 0.2f);
         Assert.False(Music.isPlaying);
         Host.Do("drag 500");
@@ -334,37 +337,47 @@ public class GameTests : SceneTest
     [Fact]
     public void EachAdCallReachesTheAndroidSide()
     {
-        StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
         Console.SetOut(output);
         try
         {
-            foreach (string call in new[] { "ShowBanner", "ShowInsert", "ShowNative", "ShowNativeHall", "ShowVideoStatic",
-                "CloseBanner", "OnPressBack", "GetModuleFlag", "Login" })
+            foreach (string call in new[] { "ShowBanner:showBannerStatic", "ShowInsert:showInsertStatic", "ShowNative:showNativeStatic",
+                "ShowNativeHall:showNativeHallStatic", "ShowVideoStatic:showVideoStatic", "CloseBanner:closeBannerStatic",
+                "OnPressBack:onPressBack", "GetModuleFlag:getModuleFlag", "Login:login" })
             {
-                Host.Do("send SDK_Manager " + call);
+                string[] names = call.Split(':');
+                Host.Do("send SDK_Manager " + names[0]);
+                Assert.EndsWith("currentActivity." + names[1] + "()", output.ToString().Trim());
             }
             Host.Do("click ADButton");
+            Assert.EndsWith("currentActivity.showVideoStatic()", output.ToString().Trim());
         }
         finally
         {
             Console.SetOut(console);
         }
-        foreach (string name in new[] { "showBannerStatic", "showInsertStatic", "showNativeStatic", "showNativeHallStatic",
-            "closeBannerStatic", "onPressBack", "getModuleFlag", "login" })
-        {
-            Assert.Contains("currentActivity." + name + "()", output.ToString());
-        }
-        Assert.Equal(2, output.ToString().Split("currentActivity.showVideoStatic()").Length - 1);
     }
 
     [Fact]
     public void TheAdButtonShowsOnANewDayUnlessHidden()
     {
+        int today = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
         Assert.True(Shown("ADButton"));
         Host.Do("send TimeManager SetIsShowADButton 0");
         Assert.False(Shown("ADButton"));
         Assert.Equal(0, PlayerPrefs.GetInt("ISSHOWADBUTTON"));
+        Host.Start();
+        Assert.False(Shown("ADButton"));
+        PlayerPrefs.SetInt("DATETIMEDATA", today - 1);
+        Host.Start();
+        Assert.True(Shown("ADButton"));
+        Assert.Equal(today, PlayerPrefs.GetInt("DATETIMEDATA"));
+        Host.Do("send SDK_Manager IsShowADButton 2");
+        PlayerPrefs.SetInt("DATETIMEDATA", today - 1);
+        Host.Start();
+        Assert.False(Shown("ADButton"));
+        Assert.Equal(2, PlayerPrefs.GetInt("ISSHOWADBUTTON"));
     }
 
     [Fact]

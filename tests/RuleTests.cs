@@ -1,10 +1,8 @@
-using System;
 using UnityEngine;
 using Xunit;
+using static GameStatusManager.GameState;
 
-/// <summary>
-/// The rules, branches and error paths that the jobs rest on.
-/// </summary>
+// The rules, branches and error paths that the jobs rest on
 public class RuleTests : SceneTest
 {
     [Fact]
@@ -15,12 +13,12 @@ public class RuleTests : SceneTest
         Assert.Equal(1f, Time.timeScale);
         player.IncreaseFrozenNumber(1);
         Host.Do("click FrozenButton");
-        RunUntil(() => Z > 10);
+        RunPast(10);
         Assert.Equal(11, Speed());
-        RunUntil(() => Z > 14.5f);
+        RunPast(14.5f);
         Assert.Equal(10, Speed());
         Host.Do("drag 1000");
-        Assert.Equal(GameStatusManager.GameState.GAMEOVER, State);
+        Assert.Equal(GAMEOVER, State);
         Assert.Equal(1f, Time.timeScale);
     }
 
@@ -28,11 +26,11 @@ public class RuleTests : SceneTest
     public void ABrickOneMetreAfterAnotherCountsButDoesNotSpeedUpAgain()
     {
         Host.Do("click StartButton");
-        RunUntil(() => Z > 10);
+        RunPast(10);
         GameObject brick = new GameObject("SpeedUpBrick");
         brick.transform.position = new Vector3(0, -0.5f, 11);
         brick.AddComponent<SpeedUpBrickContrller>();
-        RunUntil(() => Z > 11.2f);
+        RunPast(11.2f);
         Assert.Equal(2, PlayerPrefs.GetInt("SPEEDUPNUMBER"));
         Assert.Equal(11, Speed());
     }
@@ -41,18 +39,18 @@ public class RuleTests : SceneTest
     public void APierCostsHpUnlessThePlayerIsRisingAndTheLaneIsOnlyLeftOnTheGround()
     {
         Host.Do("click StartButton");
-        RunUntil(() => Z > 19.5f);
+        RunPast(19.5f);
         Host.Do("drag 500");
-        Assert.Equal(GameStatusManager.GameState.GAME, State);
+        Assert.Equal(GAME, State);
         Assert.True(player.transform.position.x > 3.5f);
-        RunUntil(() => State != GameStatusManager.GameState.GAME);
+        RunUntil(() => State != GAME);
         Assert.InRange(Z, 22.5f, 23.5f);
         Host.Start();
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerContrller>();
         Host.Do("click StartButton");
-        RunUntil(() => Z > 15);
+        RunPast(15);
         Host.Do("drag 125");
-        RunUntil(() => Z > 22);
+        RunPast(22);
         Assert.Equal(2, player.hp);
     }
 
@@ -90,24 +88,6 @@ public class RuleTests : SceneTest
         Host.Do("click UseOrUnlockButton");
         Assert.Equal(1, PlayerPrefs.GetInt("SPEEDUPNUMBER"));
         Assert.Equal(1, PlayerPrefs.GetInt("SKIN2"));
-        Assert.Equal("skin2", player.GetComponent<MeshRenderer>().material.name);
-    }
-
-    [Fact]
-    public void TheAdButtonFollowsTheDayAndKeyWordTwo()
-    {
-        int today = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
-        PlayerPrefs.SetInt("ISSHOWADBUTTON", 0);
-        Host.Start();
-        Assert.False(Shown("ADButton"));
-        PlayerPrefs.SetInt("DATETIMEDATA", today - 1);
-        Host.Start();
-        Assert.True(Shown("ADButton"));
-        Assert.Equal(today, PlayerPrefs.GetInt("DATETIMEDATA"));
-        Host.Do("send SDK_Manager IsShowADButton 2");
-        PlayerPrefs.SetInt("DATETIMEDATA", today - 1);
-        Host.Start();
-        Assert.False(Shown("ADButton"));
-        Assert.Equal(2, PlayerPrefs.GetInt("ISSHOWADBUTTON"));
+        Assert.Equal("skin2", Skin);
     }
 }

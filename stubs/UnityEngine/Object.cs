@@ -28,7 +28,6 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
         {
             GameObject copy = Copy(original, parent);
-            copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             PlayerLoop.Refresh(copy.Tree());
@@ -113,14 +112,9 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            bool received = false;
             foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
             {
-                received |= PlayerLoop.Send(behaviour, methodName, value);
-            }
-            if (!received)
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+                PlayerLoop.Send(behaviour, methodName, value);
             }
         }
     }

@@ -40,7 +40,6 @@ namespace UnityEngine
         internal static List<GameObject> destroying = new List<GameObject>();
         static bool loaded;
         static int frameCount;
-        static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         // a new, empty scene
         public static void Reset()
@@ -193,17 +192,12 @@ namespace UnityEngine
         }
 
         // calls the message by name, private ones too; an exception is logged and the loop goes on
-        internal static bool Send(MonoBehaviour behaviour, string name, object value = null)
+        internal static void Send(MonoBehaviour behaviour, string name, object value = null)
         {
-            Type type = behaviour.GetType();
-            if (!methods.TryGetValue((type, name), out MethodInfo method))
-            {
-                method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                methods[(type, name)] = method;
-            }
+            MethodInfo method = behaviour.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method == null)
             {
-                return false;
+                return;
             }
             ParameterInfo[] parameters = method.GetParameters();
             try
@@ -215,7 +209,6 @@ namespace UnityEngine
             {
                 Debug.LogException(e.InnerException);
             }
-            return true;
         }
     }
 }
