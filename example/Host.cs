@@ -22,11 +22,11 @@ public static class Host
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         switch (words.FirstOrDefault())
         {
-            case "run" when words.Length == 2:
-                PlayerLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+            case "run" when words.Length == 2 && float.TryParse(words[1], CultureInfo.InvariantCulture, out float seconds):
+                PlayerLoop.Run(seconds);
                 break;
-            case "drag" when words.Length == 2:
-                Drag(float.Parse(words[1], CultureInfo.InvariantCulture));
+            case "drag" when words.Length == 2 && float.TryParse(words[1], CultureInfo.InvariantCulture, out float dx):
+                Drag(dx);
                 break;
             case "click" when words.Length == 2:
                 Click(words[1]);

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The scene that Unity would load, built in code: every script of the game, each public field wired as its name says
+// The scene that Unity would load, built in code, each public field wired as its name says
 public static class Scene
 {
     public static List<GameObject> panels;//what the status line shows when it is shown

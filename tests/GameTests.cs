@@ -73,6 +73,7 @@ public class GameTests : SceneTest
     public void StartRollsThePlayerForward()
     {
         GameStatusManager.Instance.StartGame();
+        Host.Do("run x");
         Host.Do("run 1");
         Assert.Equal(GAME, State);
         Assert.InRange(Z, 4.9f, 5.1f);
@@ -169,6 +170,11 @@ public class GameTests : SceneTest
         RunPast(29);
         Assert.Equal(5, Speed());
         Assert.Equal(5, GameStatusManager.Instance.speedParticle.startSpeed);
+        // a boost that a jump cuts into still falls back after landing
+        GameStatusManager.Instance.StartGame();
+        new GameObject("SpeedUpBrick").AddComponent<SpeedUpBrickContrller>().transform.position = new Vector3(0, -0.5f, 17);
+        RunPast(27);
+        Assert.Equal(11, Speed());
     }
 
     [Fact]
@@ -299,6 +305,8 @@ public class GameTests : SceneTest
         Assert.Equal(GAME, State);
         Assert.InRange(Z, 0, 0.2f);
         Assert.False(Music.isPlaying);
+        UIManager.Instance.SetIsOpenBGM(0);
+        UIManager.Instance.SetIsOpenBGM(1);
         Host.Do("drag 500");
         Assert.True(Shown("GameOverUI"));
     }
@@ -352,6 +360,8 @@ public class GameTests : SceneTest
             }
             Host.Do("click ADButton");
             Assert.EndsWith("currentActivity.showVideoStatic()", output.ToString().Trim());
+            new SdkForAndroid().sendEvent("start");
+            Assert.EndsWith("currentActivity.sendEvent(start)", output.ToString().Trim());
         }
         finally
         {

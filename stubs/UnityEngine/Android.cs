@@ -12,7 +12,7 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args)
         {
-            Debug.Log("Android " + className + "." + methodName + "()");
+            Debug.Log("Android " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
         }
     }
 

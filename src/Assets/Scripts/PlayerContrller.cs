@@ -184,7 +184,7 @@ public class PlayerContrller : MonoBehaviour
                 GameStatusManager.Instance.SetSpeedParticleStatus(10, 50);
                 
             }
-            if (speed <= 5)
+            if (speedUpSpeed <= 5)
             {
                 isSpeedUp = false;
                 speed = 5;

@@ -22,7 +22,11 @@ public class SDK_Manager : MonoBehaviour
     void Awake()
     {
         _instance = this;
+#if UNITY_ANDROID && !UNITY_EDITOR
         sdk = new SdkForAndroid();
+#else
+        sdk = new SdkBase();
+#endif
     }
 
 

@@ -101,7 +101,7 @@ public class SdkForAndroid : SdkBase
     public override void sendEvent(string eventMsg)
     {
         Debug.Log("norroro SdkForAndroid sendEvent()");
-        Call("sendEvent");
+        Call("sendEvent", eventMsg);
     }
 
 

@@ -104,6 +104,10 @@ public class UIManager : MonoBehaviour
     {
         isOpenBGM = i;
         SaveIsOpenBGM();
+        if(lastPlaySound<0)//没有上一个声音，只保存设置
+        {
+            return;
+        }
         if(isOpenBGM==1)
         {
             GetBGM(lastPlaySound);
