@@ -22,7 +22,7 @@ public class FloorContrller : MonoBehaviour
     {
         if (isCheckPoint)
         {
-            if (transform.position.z == (int)Mathf.Floor(player.transform.position.z))
+            if (transform.position.z == Mathf.Floor(player.transform.position.z))
             {
                 isCheckPoint = false;
                 player.checkPoint = (int)Mathf.Floor(transform.position.z);

@@ -43,7 +43,7 @@ public class GameMapContrller : MonoBehaviour
     /// <param name="spawnPos"></param>
     private void SpawnFloor(GameObject spwanFloor, Vector3 spawnPos)
     {
-        var floor = Instantiate(spwanFloor, spawnPos, Quaternion.identity, transform);
+        Instantiate(spwanFloor, spawnPos, Quaternion.identity, transform);
     }
 
     /// <summary>
