@@ -326,7 +326,7 @@ public class PlayerContrller : MonoBehaviour
         UIManager.Instance.SetGameOverUI();
     }
 
-    private void CollisionToRotateStack(GameObject PierStack)//是否存在保护尘或是否能接收伤害的方法
+    private void CollisionToRotateStack(GameObject rotateStack)//是否存在保护尘或是否能接收伤害的方法
     {
         if (shieldProtect)
         {
