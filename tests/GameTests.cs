@@ -51,7 +51,7 @@ public abstract class SceneTest
     }
 }
 
-// One test a job of shared/JOBS.md
+// One test for each thing the player does
 public class GameTests : SceneTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static GameStatusManager.GameState;
 
-// The rules, branches and error paths that the jobs rest on
+// The rules the game rests on, with their branches and error paths
 public class RuleTests : SceneTest
 {
     [Fact]
